@@ -11,5 +11,10 @@ namespace Gets.CrosscuttingConcerns
         Error = 2,
         Fatal = 1,
         Disabled = 0,
+        All = Debug,
+        FinestTrace = Debug,
+        FineTrace = Info,
+        Information = Info,
+        Off = Disabled,
     }
 }

@@ -14,6 +14,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Gets.CrosscuttingConcerns.Extensions;
 using JetBrains.Annotations;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 using System.Diagnostics.Contracts;
 #endregion
 
