@@ -183,7 +183,7 @@ namespace Gets.Api.UIDevelopment {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} Value cannot be either {1} or between {2} and {3}.
+        ///   Looks up a localized string similar to Value should be between {0} and {1}.
         /// </summary>
         internal static string strValueOutOfRange {
             get {

@@ -5,7 +5,6 @@
 #region
 
 using System;
-using System.Windows.Threading;
 
 #endregion
 

@@ -14,7 +14,7 @@ namespace Gets.UnitTests.Utils
     using System.Linq.Expressions;
     using System.Reflection;
     using System.Threading;
-    using Api.UIDevelopment.ViewModels;
+    using Gets.Api.UIDevelopment.ViewModels;
     using Gets.CrosscuttingConcerns.Extensions;
     using UnitTests.Utils.Mocks;
     using Microsoft.VisualStudio.TestTools.UnitTesting;

@@ -8,7 +8,7 @@
 namespace Gets.UnitTests.Utils.Mocks
 {
     using System.ComponentModel;
-    using Api.UIDevelopment.ViewModels;
+    using Gets.Api.UIDevelopment.ViewModels;
     using Gets.CrosscuttingConcerns.Extensions;
 
     /// <summary>
