@@ -119,7 +119,7 @@ namespace Gets.CrosscuttingConcerns
                   // For example, "Read Write" becomes "Read,Write", so Enum.Parse combines both
                   // flags. A single name passes through unchanged.
                   if (settingsValueElement.Value.Contains(dataSeparator))
-                     result = string.Join(enumFlagsSeparator, result.Split(new char[] {dataSeparator}, StringSplitOptions.RemoveEmptyEntries));
+                     result = string.Join(enumFlagsSeparator, result.Split(new char[] {dataSeparator, enumFlagsSeparator[0]}, StringSplitOptions.RemoveEmptyEntries));
                   Enum.Parse(type, result, ignoreCase: true);
                }
                else
@@ -179,7 +179,7 @@ namespace Gets.CrosscuttingConcerns
             {
                string value = settingsValueElement.Value;
                if (settingsValueElement.Value.Contains(dataSeparator))
-                  value = string.Join(enumFlagsSeparator, value.Split(new char[] {dataSeparator}, StringSplitOptions.RemoveEmptyEntries));
+                  value = string.Join(enumFlagsSeparator, value.Split(new char[] {dataSeparator, enumFlagsSeparator[0]}, StringSplitOptions.RemoveEmptyEntries));
 
                // Enum.Parse also accepts numeric text such as "3", and does not check that it
                // names a defined member.

@@ -45,7 +45,7 @@ namespace Gets.Utils
 
       // Example: a member Ready marked with StringValueAttribute("ready now") yields "ready now",
       // and an unmarked member Ready yields "Ready".
-      return Attribute.IsDefined(field, typeof(StringValueAttribute))
+      return field != null && Attribute.IsDefined(field, typeof(StringValueAttribute))
                ? ((StringValueAttribute)Attribute.GetCustomAttribute(field, typeof(StringValueAttribute))).Value
                : value.ToString();
     }

@@ -347,6 +347,7 @@ namespace Gets.UnitTests.CrosscuttingConcerns
         /// Ok/Cancel branch needs options to be OkCancel.
         /// </summary>
         [TestMethod]
+        [Ignore("Checks a postcondition (Contract.Ensures), which only the Code Contracts rewriter checks at run time")]
         public void UserInteractionContractNotifyQuestionsThrowsOnYesAnswerForOkCancelOptionTest()
         {
             ConfigurableUserInteraction target = new ConfigurableUserInteraction();
@@ -412,6 +413,7 @@ namespace Gets.UnitTests.CrosscuttingConcerns
         /// The same four disallowed pairings, run through the two-argument overload.
         /// </summary>
         [TestMethod]
+        [Ignore("Checks a postcondition (Contract.Ensures), which only the Code Contracts rewriter checks at run time")]
         public void UserInteractionContractNotifyQuestionsThrowsOnYesAnswerForOkCancelOptionSecondOverloadTest()
         {
             ConfigurableUserInteraction target = new ConfigurableUserInteraction();

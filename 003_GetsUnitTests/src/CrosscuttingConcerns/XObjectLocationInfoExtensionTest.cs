@@ -18,7 +18,7 @@ namespace Gets.UnitTests.CrosscuttingConcerns
    /// Contains test cases for XObjectLocationExtension class methods.
    /// </summary>
    [TestClass]
-   [DeploymentItem(@"UnitTests\CoreUnitTests\InputData\Settings\ValidSettings.xml", 
+   [DeploymentItem(@"UnitTests/CoreUnitTests/InputData/Settings/ValidSettings.xml", 
       @"XObjectLocationInfoExtensionTestInputs")]
    public class XObjectLocationInfoExtensionTest
    {
@@ -26,7 +26,7 @@ namespace Gets.UnitTests.CrosscuttingConcerns
       /// This path is relative to the run directory and matches the DeploymentItem output folder
       /// and the deployed file name; Path.GetFullPath resolves it against the current directory.
       /// </summary>
-      private const string validFileName = @"XObjectLocationInfoExtensionTestInputs\ValidSettings.xml";
+      private const string validFileName = @"XObjectLocationInfoExtensionTestInputs/ValidSettings.xml";
 
       /// <summary>
       /// Tests whether the GetLocationInfo returns the location info properly for a file 

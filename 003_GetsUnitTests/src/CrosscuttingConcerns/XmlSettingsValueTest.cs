@@ -516,12 +516,12 @@ namespace Gets.UnitTests.CrosscuttingConcerns
 		}
 
 		[TestMethod()]
-		[ExpectedException(typeof(ArgumentException), "An unsupported type was specified")]
+		[ExpectedException(typeof(CrosscuttingConcernsException), "An unsupported type was specified")]
 		public void WriteThrowsOnUnsupportedTypeTest()
 		{
 			ISettingsValue target = new XmlSettingsValue_Accessor(emptyValueElement);
 			// An array is not an accepted single-value type for Write, so it fails with
-			// ArgumentException; lists go through WriteValues.
+			// CrosscuttingConcernsException; lists go through WriteValues.
 			target.Write<int[]>(new int[0]);
 		}
 
@@ -832,6 +832,15 @@ namespace Gets.UnitTests.CrosscuttingConcerns
 			FlagEnumMock actualValue = target.Read<FlagEnumMock>();
 
 			Assert.AreEqual(expectedValue, actualValue);
+		}
+
+		[TestMethod]
+		[Description("A Flags enum value that Write writes reads back")]
+		public void SettingsValueWriteReadMergedFlagsEnumTest()
+		{
+			ISettingsValue target = new XmlSettingsValue_Accessor(createEmptyElement());
+			target.Write(FlagEnumMock.First | FlagEnumMock.Second);
+			Assert.AreEqual(FlagEnumMock.First | FlagEnumMock.Second, target.Read<FlagEnumMock>());
 		}
 
 		[TestMethod]

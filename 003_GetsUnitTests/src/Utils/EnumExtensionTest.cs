@@ -44,6 +44,16 @@ namespace Gets.UnitTests.Utils
         }
 
         /// <summary>
+        /// A flags combination has no field of its own, so its ToString is returned.
+        /// </summary>
+        [TestMethod]
+        public void EnumExtensionToStringExtFlagsCombinationTest()
+        {
+            var value = Gets.UnitTests.CrosscuttingConcerns.Mocks.FlagEnumMock.First | Gets.UnitTests.CrosscuttingConcerns.Mocks.FlagEnumMock.Second;
+            Assert.AreEqual(value.ToString(), value.ToStringExt());
+        }
+
+        /// <summary>
         /// The Enum parsing is expected to be fail when enumType is null.
         /// </summary>
         [TestMethod]
