@@ -45,6 +45,19 @@ namespace ModbusSolution.HardwareAccess.Modbus
         private readonly bool isDeviceSearcher;
 
         /// <summary>
+        /// Инициализирует новый экземпляр класса <see cref="FrameTransmitterModbus"/>
+        /// </summary>
+        /// <param name="serialPort">COM-порт</param>
+        /// <param name="isDeviceSearcher">Является ли генератором опроса устройств</param>
+        /// <param name="logger">Логгер</param>
+        public FrameTransmitterModbus(SerialPort serialPort, bool isDeviceSearcher, ILogger logger) : base(logger)
+        {
+            this.serialPort = serialPort;
+            this.isDeviceSearcher = isDeviceSearcher;
+            this.logger = logger;
+        }
+
+        /// <summary>
         /// Gets or sets задержка на опроссе устройств
         /// </summary>
         public uint TotalDelay { get; set; }

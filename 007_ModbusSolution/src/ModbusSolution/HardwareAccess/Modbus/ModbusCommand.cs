@@ -9,7 +9,6 @@ namespace ModbusSolution.HardwareAccess.Modbus
     using System;
     using System.Collections.Generic;
     using System.Diagnostics.Contracts;
-    using Contracts.DataModel;
     using Gets.CrosscuttingConcerns;
     using global::Modbus;
 
