@@ -23,7 +23,7 @@ using System.Threading;
 using Gets.CrosscuttingConcerns;
 using Gets.Hardware.Ports.Serial;
 using ModbusSolution.CrosscuttingConcerns;
-using ModbusSolution.CrosscuttingConcerns.ModbusDictionary;
+using static ModbusSolution.CrosscuttingConcerns.ModbusDictionary;
 using ModbusSolution.HardwareAccess.Modbus;
 
 namespace ModbusSolution.Model.VariableModel

@@ -171,7 +171,7 @@ namespace ModbusSolution.Model.VariableModel
                     serialPort = new SerialPort(
                         settings.PortName,
                         (int)BaudRate.BaudRate9600,
-                        settings.Parity,
+                        (Parity)settings.Parity,
                         (int)DataBits.DataBits8,
                         settings.StopBits);
                 }
@@ -182,7 +182,7 @@ namespace ModbusSolution.Model.VariableModel
                     // Every search starts at 9600 baud; searchTransmitters switches speed per
                     // pass.
                     serialPort.BaudRate = 9600;
-                    serialPort.Parity = settings.Parity;
+                    serialPort.Parity = (Parity)settings.Parity;
                     serialPort.StopBits = settings.StopBits;
                 }
                 if (!serialPort.IsOpen)
@@ -227,7 +227,7 @@ namespace ModbusSolution.Model.VariableModel
                 // token ends the current address scan and every remaining speed.
                 if (token.IsCancellationRequested)
                     break;
-                int newSpeed = transformSpeed(speed);
+                int newSpeed = transformSpeed((BaudRate)speed);
                 configureComPort(newSpeed);
                 frameTransmitterModbus.TotalDelay = 132;
                 foreach (byte address in addressRange)
@@ -317,7 +317,7 @@ namespace ModbusSolution.Model.VariableModel
         {
             try
             {
-                serialPort.Parity = settings.Parity;
+                serialPort.Parity = (Parity)settings.Parity;
                 serialPort.StopBits = settings.StopBits;
                 serialPort.BaudRate = speed;
             }

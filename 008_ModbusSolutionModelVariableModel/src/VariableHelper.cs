@@ -19,13 +19,7 @@ using System.Globalization;
 using ModbusSolution.CrosscuttingConcerns;
 using System.Linq;
 using System.Text;
-using ModbusSolution.CrosscuttingConcerns.Localization;
 using System.Security.Cryptography;
-using ModbusSolution.CrosscuttingConcerns.Dto;
-using ModbusSolution.Model.Dto;
-using ModbusSolution.Model.BaseModel;
-using ModbusSolution.CrosscuttingConcerns.Infrastructure;
-using ModbusSolution.CrosscuttingConcerns.CalculateValue;
 #endregion
 
 namespace ModbusSolution.Model.VariableModel
@@ -1045,27 +1039,27 @@ namespace ModbusSolution.Model.VariableModel
             // and the exception.
             switch (speed)
             {
-                case ExchangeSpeed.B1200:
+                case ExchangeSpeed.Speed1200:
                     {
                         return Convert.ToInt32(difDelay);
                     }
-                case ExchangeSpeed.B2400:
+                case ExchangeSpeed.Speed2400:
                     {
                         return Convert.ToInt32(difDelay);
                     }
-                case ExchangeSpeed.B4800:
+                case ExchangeSpeed.Speed4800:
                     {
                         return Convert.ToInt32(difDelay);
                     }
-                case ExchangeSpeed.B9600:
+                case ExchangeSpeed.Speed9600:
                     {
                         return Convert.ToInt32(difDelay);
                     }
-                case ExchangeSpeed.B19200:
+                case ExchangeSpeed.Speed19200:
                     {
                         return Convert.ToInt32(difDelay);
                     }
-                case ExchangeSpeed.B38400:
+                case ExchangeSpeed.Speed38400:
                     {
                         return Convert.ToInt32(difDelay);
                     }
