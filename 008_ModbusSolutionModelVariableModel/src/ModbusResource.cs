@@ -3,8 +3,7 @@ namespace ModbusSolution.Model.VariableModel
     using System.IO;
 
     /// <summary>
-    /// Встроенные спецификации: the text of src/Resources/&lt;Name&gt;.xml, embedded in the assembly;
-    /// null when the build holds no such file.
+    /// Встроенные спецификации: the text of src/Resources/&lt;Name&gt;.xml, embedded in the assembly.
     /// </summary>
     internal static class ModbusResource
     {
@@ -28,8 +27,6 @@ namespace ModbusSolution.Model.VariableModel
         {
             using (Stream stream = typeof(ModbusResource).Assembly.GetManifestResourceStream("ModbusSolution.Model.VariableModel.Resources." + name + ".xml"))
             {
-                if (stream == null)
-                    return null;
                 using (var reader = new StreamReader(stream))
                     return reader.ReadToEnd();
             }
