@@ -159,6 +159,28 @@ namespace Gets.UnitTests.Utils
         }
 
         /// <summary>
+        /// Tests whether both OnEvent overloads raise the event on another thread when isAsync is set.
+        /// </summary>
+        [TestMethod]
+        public void OnEventAsyncTest()
+        {
+            int callingThread = Thread.CurrentThread.ManagedThreadId;
+            int plainThread = callingThread, genericThread = callingThread;
+
+            using (ManualResetEvent plainRisen = new ManualResetEvent(false), genericRisen = new ManualResetEvent(false))
+            {
+                new EventHandler((source, e) => { plainThread = Thread.CurrentThread.ManagedThreadId; plainRisen.Set(); }).OnEvent(this, true);
+                new EventHandler<PropertyChangedEventArgs>((source, e) => { genericThread = Thread.CurrentThread.ManagedThreadId; genericRisen.Set(); }).OnEvent(this, new PropertyChangedEventArgs(String.Empty), true);
+
+                Assert.IsTrue(plainRisen.WaitOne(5000), "The event has to be risen");
+                Assert.IsTrue(genericRisen.WaitOne(5000), "The generic event has to be risen");
+            }
+
+            Assert.AreNotEqual(callingThread, plainThread, "The event has to be risen on another thread");
+            Assert.AreNotEqual(callingThread, genericThread, "The generic event has to be risen on another thread");
+        }
+
+        /// <summary>
         /// Tests whether OnViewModelPropertyChanged works as expected when a non-null sync context is set
         /// </summary>
         [TestMethod]

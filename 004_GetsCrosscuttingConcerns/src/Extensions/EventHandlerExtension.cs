@@ -3,7 +3,7 @@
  * OnPropertyChanged takes a lambda such as () => this.Title and reads both the sender (the
  * captured instance) and the property name from its expression tree, so the property name is never
  * written as a string. The OnEvent overloads invoke the handler either on the caller's thread or,
- * when isAsync is set, on a thread-pool thread through delegate BeginInvoke, returning without
+ * when isAsync is set, on a thread-pool thread through Task.Run, returning without
  * waiting. Every method validates its arguments before checking for subscribers, so bad arguments
  * throw even when no handler is attached.
  */
@@ -13,6 +13,7 @@ using System.ComponentModel;
 using System.Diagnostics.Contracts;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Threading.Tasks;
 #endregion
 
 #region code analysis usings
@@ -87,7 +88,6 @@ namespace Gets.CrosscuttingConcerns.Extensions
       Contract.Requires<ArgumentNullException>(sender != null);
 
       Action action;
-      AsyncCallback callback;
 
       // The handler is read once into a local that the lambda below captures, so the async call
       // invokes exactly the delegate list present at this point.
@@ -97,17 +97,10 @@ namespace Gets.CrosscuttingConcerns.Extensions
         if (isAsync)
         {
           action = () => localHandler(sender, EventArgs.Empty);
-          // The action itself is passed as the async state so that the callback can recover it and
-          // call EndInvoke, which the Begin/End delegate pattern pairs with every BeginInvoke.
-          callback = ar =>
-          {
-            Action target = (Action)ar.AsyncState;
-            target.EndInvoke(ar);
-          };
 
-          // BeginInvoke queues the action to the thread pool and returns at once, so the caller
+          // Task.Run queues the action to the thread pool and returns at once, so the caller
           // neither waits for the handlers nor sees their exceptions.
-          action.BeginInvoke(callback, action);
+          Task.Run(action);
         }
         else
         {
@@ -135,7 +128,6 @@ namespace Gets.CrosscuttingConcerns.Extensions
       Contract.Requires<ArgumentNullException>(e != null);
 
       Action action;
-      AsyncCallback callback;
 
       EventHandler<TEventArgs> localHandler = eventHandler;
       if (localHandler != null)
@@ -143,13 +135,8 @@ namespace Gets.CrosscuttingConcerns.Extensions
         if (isAsync)
         {
           action = () => localHandler(sender, e);
-          callback = ar =>
-          {
-            Action target = (Action)ar.AsyncState;
-            target.EndInvoke(ar);
-          };
 
-          action.BeginInvoke(callback, action);
+          Task.Run(action);
         }
         else
         {
