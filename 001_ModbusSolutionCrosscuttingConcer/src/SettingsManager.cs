@@ -61,9 +61,10 @@ namespace ModbusSolution.CrosscuttingConcerns
             {
                 var reader = new XmlSerializer(typeof(Settings));
  
-                TextReader textReader = new StreamReader(filePath);
-                Settings = (Settings)reader.Deserialize(textReader);
-                textReader.Close();
+                using (TextReader textReader = new StreamReader(filePath))
+                {
+                    Settings = (Settings)reader.Deserialize(textReader);
+                }
             }
             catch (SystemException)
             {
