@@ -214,10 +214,11 @@ namespace Gets.Api.UIDevelopment.ViewModels
             if (document == null)
             {
                 // Scans every registered type. For example, with factories for Stream and
-                // FileStream, a FileStream content matches both and SingleOrDefault throws
-                // InvalidOperationException. A content that matches none yields a null Value and
-                // the exception below.
-                var man = factories.SingleOrDefault(f => f.Key.IsInstanceOfType(content)).Value;
+                // FileStream, a FileStream content matches both and the most derived factory is
+                // chosen. A content that matches none yields a null factory and the exception below.
+                var matches = factories.Where(f => f.Key.IsInstanceOfType(content)).ToList();
+                var man = matches.Where(f => matches.All(o => o.Key.IsAssignableFrom(f.Key))).Select(f => f.Value).FirstOrDefault()
+                    ?? matches.Select(f => f.Value).FirstOrDefault();
 
                 if (man == null)
                 {

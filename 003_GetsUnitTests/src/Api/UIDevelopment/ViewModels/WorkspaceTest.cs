@@ -1,7 +1,8 @@
 /*
  * Checks one open-and-close round trip in Workspace. The test registers a factory that makes a
  * DocumentViewModelMock for content of type object, then opens a plain object. It expects
- * Documents to go from empty to non-empty and back to empty.
+ * Documents to go from empty to non-empty and back to empty. With factories for a base and a
+ * derived type, derived content opens through the derived type's factory.
  */
 namespace Gets.UnitTests.Api.UIDevelopment.ViewModels
 {
@@ -38,6 +39,19 @@ namespace Gets.UnitTests.Api.UIDevelopment.ViewModels
 			// The same content instance that was passed to OpenDocument is passed here.
 			workspace.CloseDocument(content);
 			Assert.IsFalse(workspace.Documents.Any());
+		}
+
+		[TestMethod]
+		public void WorkspaceOpensDerivedContentWithTheDerivedFactoryTest()
+		{
+			Workspace workspace = new Workspace(new BusyIndicatorMock());
+			var stringDocument = new DocumentViewModelMock();
+
+			workspace.RegisterFactory(typeof(object), o => new DocumentViewModelMock());
+			workspace.RegisterFactory(typeof(string), o => stringDocument);
+
+			workspace.OpenDocument("content");
+			Assert.AreSame(stringDocument, workspace.Documents.Single());
 		}
 	}
 }
