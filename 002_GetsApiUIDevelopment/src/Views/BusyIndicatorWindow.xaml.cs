@@ -91,7 +91,7 @@ namespace Gets.Api.UIDevelopment.Views
         {
             get
             {
-                return progressBar.IsIndeterminate;
+                return Dispatcher.Invoke(() => progressBar.IsIndeterminate);
             }
             set
             {
