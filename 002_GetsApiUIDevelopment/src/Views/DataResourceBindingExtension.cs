@@ -115,14 +115,14 @@ namespace Gets.Api.UIDevelopment.Views
 
             try
             {
-                // Uses the current culture, so "3" becomes int 3; only InvalidCastException is
-                // turned into null, while a FormatException, as for "abc" to int, still
-                // propagates.
+                // Uses the current culture, so "3" becomes int 3; on InvalidCastException the
+                // value itself is kept if it already fits the type, else null is used, while a
+                // FormatException, as for "abc" to int, still propagates.
                 result = System.Convert.ChangeType(obj, toType, CultureInfo.CurrentCulture);
             }
             catch (InvalidCastException)
             {
-                result = null;
+                result = toType.IsInstanceOfType(obj) ? obj : null;
             }
 
             return result;
