@@ -154,7 +154,14 @@ namespace Gets.Api.UIDevelopment.Views
             get { return this.Textbox.IsReadOnly; } 
             set
             {
-                this.Textbox.Background = Brushes.WhiteSmoke;
+                if (value)
+                {
+                    this.Textbox.Background = Brushes.WhiteSmoke;
+                }
+                else
+                {
+                    this.Textbox.ClearValue(Control.BackgroundProperty);
+                }
                 this.Textbox.IsReadOnly = value; 
             } 
         }
@@ -181,7 +188,7 @@ namespace Gets.Api.UIDevelopment.Views
             // most NumberOfDecimalDigits. With the defaults, '3.145' finds the separator at index
             // 1, the substring '.145' has length 4, minus one gives 3 digits, and 3 <= 10 passes.
             IsValidNumber = Single.TryParse(actualText, NumberStyles.Float, this.numericBoxCulture, out this.value) &&
-                 (this.AllowMinus || !actualText.Contains(minus)) && 
+                 (this.AllowMinus || !actualText.TrimStart().StartsWith(minus, StringComparison.Ordinal)) && 
                  (!actualText.Contains(this.DecimalSeparator) || 
                   actualText.Substring(actualText.IndexOf(this.DecimalSeparator, StringComparison.CurrentCulture)).Length - 1
                   <= this.NumberOfDecimalDigits);
