@@ -83,6 +83,10 @@ namespace Gets.Api.UIDevelopment.Views
                             validationResult = new ValidationResult(false, Localization.strValueOutOfRange.AsFormat(this.StartTime, this.EndTime));
                         }
                     }
+                    else
+                    {
+                        validationResult = new ValidationResult(false, Localization.strOnlyIntegers);
+                    }
                 }
                 else if (this.NumberType == NumberType.Float)
                 {
