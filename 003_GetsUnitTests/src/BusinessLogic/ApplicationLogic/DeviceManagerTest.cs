@@ -1217,11 +1217,11 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic
             Assert.IsTrue(deviceManager.RootDevices.All(d => d.ConnectionState == DeviceState.Connected));
             Assert.IsTrue(deviceManager.RootDevices.All(d => d.Error == null));
             Assert.IsTrue(deviceManager.RootDevices.All(d => !d.Properties.Any()));
-            // BeginRefreshDevices returns without the test waiting on it. The 100 ms sleep is all
-            // that separates the call from the assertions, which count on the refresh having
-            // finished by then.
+            // BeginRefreshDevices returns before the refresh is done, so the test waits until
+            // every device shows the refreshed state before the assertions run.
             deviceManager.BeginRefreshDevices();
-            Thread.Sleep(100);
+            SpinWait.SpinUntil(() => deviceManager.RootDevices.All(
+                d => d.ConnectionState == DeviceState.Processing && d.Properties.Any()), 5000);
             // After a successful refresh every device is Processing, still has no Error, and now
             // has Properties filled in.
             Assert.IsTrue(deviceManager.RootDevices.All(d => d.ConnectionState == DeviceState.Processing));
@@ -1255,10 +1255,11 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic
             // Set after construction so the initial devices come up Connected. The repository mock
             // then produces this error during the refresh.
             deviceLifecycleManager.GetDeviceError = new HardwareManagementException();
-            // Same timing as the previous test: the assertions rely on the refresh finishing
-            // within the sleep below.
+            // As in the previous test, the refresh runs on another thread, so the test waits until
+            // every device shows the failed refresh before the assertions run.
             deviceManager.BeginRefreshDevices();
-            Thread.Sleep(100);
+            SpinWait.SpinUntil(() => deviceManager.RootDevices.All(
+                d => d.ConnectionState == DeviceState.NotConnected && d.Error != null), 5000);
             // A repository failure during refresh shows as NotConnected, with the error stored on
             // each device and no properties.
             Assert.IsTrue(deviceManager.RootDevices.All(d => d.ConnectionState == DeviceState.NotConnected));
