@@ -24,7 +24,7 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic.Mocks
 
         private bool isVerificationFinished;
         private ExecutionState state;
-        private string statusInfo;
+        private string statusInfo = string.Empty;
         private List<ITestOutput> testOutputs;
 
         #endregion
