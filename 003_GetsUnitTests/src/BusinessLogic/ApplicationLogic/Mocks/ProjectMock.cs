@@ -48,7 +48,7 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic.Mocks
         {
             get
             {
-                registerCall("get_TestSequenceReportss");
+                registerCall("get_TestSequenceReports");
                 var __returnStatement = this.reports;
                 System.Diagnostics.Contracts.Contract.Ensures(__returnStatement != null);
                 return __returnStatement;
