@@ -179,9 +179,12 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic.Mocks
 
         new public void ChangeScriptBody(string scriptBody)
         {
-            // The field is assigned directly, with no precondition and no registered call, so a
-            // log check sees nothing for this path.
+            // A null body is rejected with ArgumentNullException before the field changes, and the
+            // call is registered after the store succeeds.
+            Contract.Requires<ArgumentNullException>(scriptBody != null, "scriptBody");
+
             this.scriptBody = scriptBody;
+            this.registerCall("ChangeScriptBody");
         }
 
         new public void ChangeStatus(TestCaseStatus status)
