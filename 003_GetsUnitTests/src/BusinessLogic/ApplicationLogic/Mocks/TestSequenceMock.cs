@@ -115,7 +115,7 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic.Mocks
             registerCall("AddTestSequenceItem");
 
             var testSequenceItem = new TestSequenceItemMock
-                                       {ParentTestSequence = this};
+                                       {ParentTestSequence = this, RelatedProjectArtifact = artifactDescription};
             testSequenceItem.ParentTestSequence = this;
 
             items.Add(testSequenceItem);
