@@ -29,7 +29,7 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic.Mocks
 
         private string testSequencePath;
 
-        private string runUser;
+        private string runUser = string.Empty;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TestSequenceReportMock"/> class.
@@ -190,7 +190,7 @@ namespace Gets.UnitTests.BusinessLogic.ApplicationLogic.Mocks
                 Contract.Ensures(Contract.Result<string>() != null);
                 #endregion
 
-                // The field is returned as assigned. It is null until RunUser is set.
+                // The field is returned as assigned. It is empty until RunUser is set.
                 return runUser; 
             } 
             
