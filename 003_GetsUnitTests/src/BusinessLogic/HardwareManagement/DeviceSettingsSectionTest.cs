@@ -39,12 +39,12 @@ namespace Gets.UnitTests.BusinessLogic.HardwareManagement
         public void TheDeviceSettingsContainsEmptyClassification()
         {
             // Builds the device's three named values; of these, the classification is the input
-            // under test, holding the literal text shown rather than an empty string.
+            // under test, holding an empty string.
             var deviceSettings = new[]
                               {
-                                  new SettingsValueMock("DeviceClassification", "empty"), 
+                                  new SettingsValueMock("DeviceClassification", string.Empty), 
                                   new SettingsValueMock("Assembly", "Gets.Utils.DummyDeviceImplementation.dll"), 
-                                  new SettingsValueMock("LogVerbosity", "SuperError")
+                                  new SettingsValueMock("LogVerbosity", "Debug")
                               };
             // The device section gets an empty subsection array, so no nested device entries take
             // part.
@@ -72,13 +72,13 @@ namespace Gets.UnitTests.BusinessLogic.HardwareManagement
         [ExpectedException(typeof(HardwareManagementException), "Device settings section has empty classification")]
         public void TheDeviceSettingsContainsEmpty1Classification()
         {
-            // Same setup as the previous test, but the classification is string.Empty, a
+            // Same setup as the previous test, with the classification as string.Empty, a
             // zero-length text.
             var deviceSettings = new[]
                               {
                                   new SettingsValueMock("DeviceClassification", string.Empty), 
                                   new SettingsValueMock("Assembly", "Gets.Utils.DummyDeviceImplementation.dll"), 
-                                  new SettingsValueMock("LogVerbosity", "SuperError")
+                                  new SettingsValueMock("LogVerbosity", "Debug")
                               };
             var deviceSection = new SettingsSectionMock(
                 "DummyDevice", new SettingsSectionMock[0], deviceSettings);
@@ -103,7 +103,7 @@ namespace Gets.UnitTests.BusinessLogic.HardwareManagement
                               {
                                   new SettingsValueMock("DeviceClassification", new string[0]), 
                                   new SettingsValueMock("Assembly", "Gets.Utils.DummyDeviceImplementation.dll"), 
-                                  new SettingsValueMock("LogVerbosity", "SuperError")
+                                  new SettingsValueMock("LogVerbosity", "Debug")
                               };
             var deviceSection = new SettingsSectionMock(
                 "DummyDevice", new SettingsSectionMock[0], deviceSettings);
@@ -129,7 +129,7 @@ namespace Gets.UnitTests.BusinessLogic.HardwareManagement
                                   new SettingsValueMock(
                                       "DeviceClassification", new[] { "DummyDevice1", "DummyDevice2", "DummyDevice1" }), 
                                   new SettingsValueMock("Assembly", "Gets.Utils.DummyDeviceImplementation.dll"), 
-                                  new SettingsValueMock("LogVerbosity", "SuperError")
+                                  new SettingsValueMock("LogVerbosity", "Debug")
                               };
             var deviceSection = new SettingsSectionMock(
                 "DummyDevice", new SettingsSectionMock[0], deviceSettings);
@@ -156,7 +156,7 @@ namespace Gets.UnitTests.BusinessLogic.HardwareManagement
             var deviceSettings = new[]
                               {
                                   new SettingsValueMock("Assembly", "Gets.Utils.DummyDeviceImplementation.dll"), 
-                                  new SettingsValueMock("LogVerbosity", "SuperError")
+                                  new SettingsValueMock("LogVerbosity", "Debug")
                               };
             var deviceSection = new SettingsSectionMock(
                 "DummyDevice", new SettingsSectionMock[0], deviceSettings);
@@ -204,7 +204,7 @@ namespace Gets.UnitTests.BusinessLogic.HardwareManagement
                               {
                                   new SettingsValueMock("DeviceClassification", "DummyDevice"), 
                                   new SettingsValueMock("Assembly", string.Empty), 
-                                  new SettingsValueMock("LogVerbosity", "SuperError")
+                                  new SettingsValueMock("LogVerbosity", "Debug")
                               };
             var deviceSection = new SettingsSectionMock(
                 "DummyDevice", new SettingsSectionMock[0], deviceSettings);
@@ -231,12 +231,12 @@ namespace Gets.UnitTests.BusinessLogic.HardwareManagement
                                   new SettingsValueMock("DeviceClassification", "DummyDevice"), 
                                   new SettingsValueMock("Assembly", "Gets.Utils.DummyDeviceImplementation.dll")
                               };
-            // The second device has no 'Assembly'; its 'Bind' entry instead holds the literal text
-            // shown, which matches neither sibling name, 'DummyDevice_1' or 'DummyDevice_2'.
+            // The second device has no 'Assembly'; its 'Bind' entry instead holds an empty
+            // string, which matches neither sibling name, 'DummyDevice_1' or 'DummyDevice_2'.
             var deviceSetSet_2 = new[]
                               {
                                   new SettingsValueMock("DeviceClassification", "DummyDevice"), 
-                                  new SettingsValueMock("Bind", "empty")
+                                  new SettingsValueMock("Bind", string.Empty)
                               };
 
             var devi1 = new SettingsSectionMock(
