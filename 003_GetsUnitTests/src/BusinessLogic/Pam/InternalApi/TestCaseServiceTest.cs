@@ -354,7 +354,7 @@ namespace Gets.UnitTests.BusinessLogic.Pam.InternalApi
 		public void LoadThrowsOnNonRegisteredProjectTest()
 		{
 			PropertiesProviderMock device = new PropertiesProviderMock("Alerts");
-			this.groupService.Load(device, new string[] { "Comment" });
+			this.tcService.Load(device, new string[] { "Comment" });
 		}
 		#endregion
 
