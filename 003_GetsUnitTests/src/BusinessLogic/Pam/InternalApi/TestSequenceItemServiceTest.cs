@@ -361,7 +361,7 @@ namespace Gets.UnitTests.BusinessLogic.Pam.InternalApi
             var sequence = new PropertiesProviderMock();
 
             //// Act | Assert
-            this.sequenceService.Load(sequence, new string[] { "Comment", null });
+            this.itemService.Load(sequence, new string[] { "Comment", null });
         }
 
         /// <summary>
