@@ -99,11 +99,10 @@ namespace Gets.UnitTests.BusinessLogic.Pam {
             tcPamService.UseSimpleLoading = false;
             ITestCase testCase1 = project.Groups.First().TestCases.First();
             ITestCase testCase2 = project.Groups.First().TestCases.Skip(1).First();
-            string name1 = testCase1.Name;
             // The first case is moved to "TestCase3", and then the second case is given the first
-            // case's old name "TestCase1"; the test expects PamException from these renames.
+            // case's current name "TestCase3"; the test expects PamException from these renames.
             testCase1.Name = "TestCase3";
-            testCase2.Name = name1;
+            testCase2.Name = testCase1.Name;
         }
 
         [TestMethod]
