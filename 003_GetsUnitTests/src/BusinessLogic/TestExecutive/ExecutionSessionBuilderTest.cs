@@ -4,7 +4,7 @@
  * with a handle-to-script dictionary from repeatDictionary, and then checks the exception thrown,
  * the BuilderState, or what the ScriptVerified, BuildFinished and BuilderStateChanged handlers
  * captured. Start returns before the build completes, so the tests wait with fixed Thread.Sleep
- * pauses, a spin loop or an AutoResetEvent before asserting. Most tests dispose the builder
+ * pauses, a spin loop, a ManualResetEvent or an AutoResetEvent before asserting. Most tests dispose the builder
  * through a using block, which also covers disposal while a build is running or has just finished.
  */
 namespace Gets.UnitTests.BusinessLogic.TestExecutive
@@ -193,16 +193,21 @@ using System.CodeDom.Compiler;
             using (builder)
             {
                 bool eventRaised = false;
+                var finishedEvent = new System.Threading.ManualResetEvent(false);
                 // The handler is attached before Start so that a BuildFinished raised by the
                 // running build cannot be missed.
-                builder.BuildFinished += (sender, e) => eventRaised = true;
+                builder.BuildFinished += (sender, e) =>
+                    {
+                        eventRaised = true;
+                        finishedEvent.Set();
+                    };
 
                 builder.Start(repeatDictionary(script, 1));
 
-                // The fixed 50 ms pause is the only synchronisation; the test then expects
+                // The test waits for BuildFinished to be signalled; it then expects
                 // BuildFinished to have fired and the state to be ExecutionFinished even though
                 // the only script had a compiler error registered.
-                System.Threading.Thread.Sleep(50);
+                finishedEvent.WaitOne(5000);
                 Assert.IsTrue(eventRaised);
                 Assert.AreEqual(ExecutionState.ExecutionFinished, builder.BuilderState);
             }
@@ -279,13 +284,18 @@ using System.CodeDom.Compiler;
             using (builder)
             {
                 bool eventRaised = false;
-                builder.BuildFinished += (sender, e) => eventRaised = true;
+                var finishedEvent = new System.Threading.ManualResetEvent(false);
+                builder.BuildFinished += (sender, e) =>
+                    {
+                        eventRaised = true;
+                        finishedEvent.Set();
+                    };
 
                 builder.Start(repeatDictionary(script, 1));
 
-                // 100 ms is allowed for the build before checking that BuildFinished fired and the
-                // state reached ExecutionFinished.
-                System.Threading.Thread.Sleep(100);
+                // The test waits for BuildFinished to be signalled before checking that it fired
+                // and the state reached ExecutionFinished.
+                finishedEvent.WaitOne(5000);
                 Assert.IsTrue(eventRaised);
                 Assert.AreEqual(ExecutionState.ExecutionFinished, builder.BuilderState);
             }
@@ -323,14 +333,19 @@ using System.CodeDom.Compiler;
 
             // This builder is not in a using block, so it stays undisposed until the explicit
             // Dispose at the end.
-            builder.Start(repeatDictionary(script, 1));
+            try
+            {
+                builder.Start(repeatDictionary(script, 1));
 
-            System.Threading.Thread.Sleep(100);
-            Assert.AreEqual(
-                expectedHandle,
-                actualHandle);
-
-            builder.Dispose();
+                System.Threading.Thread.Sleep(100);
+                Assert.AreEqual(
+                    expectedHandle,
+                    actualHandle);
+            }
+            finally
+            {
+                builder.Dispose();
+            }
         }
 
         /// <summary>
