@@ -89,7 +89,7 @@ namespace Gets.UnitTests.BusinessLogic.TestExecutive.InternalApi.Mocks
             // The casts unbox each value to the type its attribute supplied. For example,
             // MyIntProperty1 holds the int 1, so (int) unboxes it and AreEqual(1, 1) holds.
             gets.Assert.AreEqual(1, (int)gets.TestProperties["MyIntProperty1"], "Unexpected value of the MyIntProperty1");
-            gets.Assert.AreEqual("Hello", (string)gets.TestProperties["MyStringProperty2"], "Unexpected value of the MyStringProperty2");
+            gets.Assert.AreEqual("SecondProperty", (string)gets.TestProperties["MyStringProperty2"], "Unexpected value of the MyStringProperty2");
             gets.Assert.AreEqual(123.456789, (double)gets.TestProperties["MyDoubleProperty3"], "Unexpected value of the MyDoubleProperty3");
         }
 
