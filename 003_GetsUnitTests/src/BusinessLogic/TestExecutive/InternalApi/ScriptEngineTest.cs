@@ -192,13 +192,13 @@ namespace Gets.UnitTests.BusinessLogic.TestExecutive.InternalApi
 
             // The first run returns Failed, taken from the mock's Result.
             Assert.AreEqual(expectedResult, result);
-            // The mock result is switched to Aborted, yet the second Interpret on the same handle
-            // is still expected to report Failed.
+            // The mock result is switched to Aborted, so the second Interpret on the same handle
+            // is expected to report Aborted.
             executor.Result = ExecutionResult.Aborted;
 
             result = target.Interpret(handle);
 
-            Assert.AreEqual(expectedResult, result);
+            Assert.AreEqual(ExecutionResult.Aborted, result);
         }
 
         /// <summary>
