@@ -36,9 +36,12 @@ namespace Gets.UnitTests.CrosscuttingConcerns.Mocks
         {
             Contract.Requires<ArgumentException>(!string.IsNullOrEmpty(name));
             Contract.Ensures(Contract.Result<ILogger>() != null);
-            // Always replaces any logger already stored under this name. A second GetLogger("a")
-            // returns a new instance, and the Level set by an earlier Configure("a", ...) is lost.
-            this.loggers[name] = new ConsoleLoggerMock();
+            // Reuses any logger already stored under this name. A second GetLogger("a")
+            // returns the same instance, and the Level set by an earlier Configure("a", ...) is kept.
+            if (!this.loggers.ContainsKey(name))
+            {
+                this.loggers[name] = new ConsoleLoggerMock();
+            }
             var result = this.loggers[name];
             return result;
         }
