@@ -135,10 +135,10 @@ namespace Gets.UnitTests.CrosscuttingConcerns.Mocks
 
 			T[] result = null;
 			Type requestedType = typeof(T);
-			// Array.CreateInstance with typeof(T) builds a T[], so the cast succeeds; the loop
-			// needs ValuesToRet to be non-null.
-			T[] typedResult = Array.CreateInstance(requestedType, ValuesToRet.Length) as T[];
-			for (int i = 0; i < ValuesToRet.Length; i++)
+			// Array.CreateInstance with typeof(T) builds a T[], so the cast succeeds; a null
+			// ValuesToRet gives an empty array.
+			T[] typedResult = Array.CreateInstance(requestedType, ValuesToRet == null ? 0 : ValuesToRet.Length) as T[];
+			for (int i = 0; i < typedResult.Length; i++)
 			{
 				typedResult.SetValue(Convert.ChangeType(ValuesToRet[i], requestedType, CultureInfo.CurrentCulture), i);
 			}
