@@ -4,7 +4,7 @@
  * through Code Contracts and then sets the matching Called flag. A flag stays true until a test
  * resets it through its public setter. Because several overloads share one flag, a test learns
  * that some error was raised but not through which overload or with what text. Questions are
- * always answered Yes.
+ * always answered Yes, or Ok when only Ok and Cancel are offered.
  */
 using System;
 using System.Diagnostics.Contracts;
@@ -99,9 +99,9 @@ namespace Gets.UnitTests.Presentation.ViewModels.Mocks
 
             NotifyQuestionCalled = true;
 
-            // The fixed Yes lets a test drive the code under test down the path it takes when the
-            // user answers Yes.
-            UserAnswer ret = UserAnswer.Yes;
+            // The fixed Yes (or Ok for OkCancel) lets a test drive the code under test down the
+            // path it takes when the user agrees.
+            UserAnswer ret = options == UserOptions.OkCancel ? UserAnswer.Ok : UserAnswer.Yes;
 
             return ret;
         }
@@ -120,7 +120,7 @@ namespace Gets.UnitTests.Presentation.ViewModels.Mocks
 
             NotifyQuestionCalled = true;
 
-            UserAnswer ret = UserAnswer.Yes;
+            UserAnswer ret = options == UserOptions.OkCancel ? UserAnswer.Ok : UserAnswer.Yes;
 
             return ret;
         }
