@@ -228,18 +228,25 @@ namespace Gets.UnitTests.Utils
                 using (MemoryStream stream = new MemoryStream())
                 {
                     StreamWriter streamWriter = new StreamWriter(stream);
+                    TextWriter originalOut = Console.Out;
                     Console.SetOut(streamWriter);
+                    try
+                    {
+                        ConsoleDebugger.Main(args);
+                        // Flush pushes the writer's buffered text into the stream; without it, the
+                        // read below could miss output.
+                        streamWriter.Flush();
+                        // Writing left the position at the end, so it is rewound to read from the
+                        // first byte.
+                        stream.Position = 0;
 
-                    ConsoleDebugger.Main(args);
-                    // Flush pushes the writer's buffered text into the stream; without it, the
-                    // read below could miss output.
-                    streamWriter.Flush();
-                    // Writing left the position at the end, so it is rewound to read from the
-                    // first byte.
-                    stream.Position = 0;
-
-                    TextReader textReader = new StreamReader(stream);
-                    return textReader.ReadToEnd();
+                        TextReader textReader = new StreamReader(stream);
+                        return textReader.ReadToEnd();
+                    }
+                    finally
+                    {
+                        Console.SetOut(originalOut);
+                    }
                 }
             }
         }
