@@ -37,7 +37,7 @@ namespace Gets.UnitTests.Utils
       public void StringValueAttributeConstructorEmptyParameter()
       {
          // Arrange
-         var attr = new StringValueAttribute(null);
+         var attr = new StringValueAttribute(string.Empty);
          attr.ToString();
       }
 
