@@ -66,9 +66,9 @@ namespace Gets.CrosscuttingConcerns
                     throw new CrosscuttingConcernsException(
                         Localization.strSectionNameAttributeNotFound.AsFormat(settingsSectionElement.GetLocationInfo()));
 
-                // An empty Name is rejected here, so a wrapper is never built over a section whose
-                // Name attribute is absent or has no text.
-                if (string.IsNullOrEmpty(sectionNameAttribute.Value))
+                // An empty or white-space Name is rejected here, so a wrapper is never built over a
+                // section whose Name attribute is absent or has no text.
+                if (string.IsNullOrWhiteSpace(sectionNameAttribute.Value))
                     throw new CrosscuttingConcernsException(
                         Localization.strSectionNameAttributeInvalid.AsFormat(settingsSectionElement.GetLocationInfo()));
 
