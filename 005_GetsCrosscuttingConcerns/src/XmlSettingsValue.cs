@@ -277,7 +277,10 @@ namespace Gets.CrosscuttingConcerns
 
       private static string toSettingsString<T>(T element)
       {
-         return Convert.ToString(element, xmlSettingsCulture);
+         string text = Convert.ToString(element, xmlSettingsCulture);
+         if (typeof(T).IsEnum)
+            text = text.Replace(enumFlagsSeparator + dataSeparator, enumFlagsSeparator);
+         return text;
       }
 
       static XmlSettingsValue()

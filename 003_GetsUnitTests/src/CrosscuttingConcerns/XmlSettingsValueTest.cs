@@ -835,12 +835,16 @@ namespace Gets.UnitTests.CrosscuttingConcerns
 		}
 
 		[TestMethod]
-		[Description("A Flags enum value that Write writes reads back")]
+		[Description("A Flags enum value that Write or WriteValues writes reads back")]
 		public void SettingsValueWriteReadMergedFlagsEnumTest()
 		{
 			ISettingsValue target = new XmlSettingsValue_Accessor(createEmptyElement());
 			target.Write(FlagEnumMock.First | FlagEnumMock.Second);
 			Assert.AreEqual(FlagEnumMock.First | FlagEnumMock.Second, target.Read<FlagEnumMock>());
+
+			var values = new[] { FlagEnumMock.First | FlagEnumMock.Second, FlagEnumMock.Second };
+			target.WriteValues(values);
+			CollectionAssert.AreEqual(values, target.ReadValues<FlagEnumMock>());
 		}
 
 		[TestMethod]
