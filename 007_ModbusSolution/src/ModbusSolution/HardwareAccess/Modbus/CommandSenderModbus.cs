@@ -256,60 +256,68 @@ namespace ModbusSolution.HardwareAccess.Modbus
                     // once and nothing is written.
                     byte count = command.CountOfRegisters;
 
-                    for (ushort currentstartAddr = command.RegisterStartAddress; currentstartAddr < (command.RegisterStartAddress + command.CountOfRegisters); currentstartAddr += count)
+                    var originalValue = command.Value;
+                    try
                     {
-                        // если общее кол-во регистров меньше 6
-                        if (command.CountOfRegisters < 6)
+                        for (ushort currentstartAddr = command.RegisterStartAddress; currentstartAddr < (command.RegisterStartAddress + command.CountOfRegisters); currentstartAddr += count)
                         {
-                            // With fewer than six registers, the whole Value is sent unchanged in
-                            // one frame. The step then equals the full count, which ends the loop.
-                            count = command.CountOfRegisters;
-                        }
-                        else
-                        {
-                            // если начиная с текущего(currentRegister) стартового адреса регистров(RegisterStartAddress) и до их общего количества осталось меньше 6 регистров
-                            if (((command.RegisterStartAddress + command.CountOfRegisters) - currentstartAddr) < 6)
+                            // если общее кол-во регистров меньше 6
+                            if (command.CountOfRegisters < 6)
                             {
-                                // Example: start 0x20, 8 registers, 16 bytes. The first pass sends
-                                // 6 registers from bytes 0 to 11 and sets j to 12. The second
-                                // pass, at 0x26, has 2 registers left and sends bytes 12 to 15.
-                                // The next address, 0x28, ends the loop.
-                                count = Convert.ToByte((command.RegisterStartAddress + command.CountOfRegisters) - currentstartAddr);
-                                // GetRange throws if Value holds fewer than two bytes for each
-                                // register requested.
-                                byte[] numbr = byteList.GetRange(j, count * 2).ToArray();
-                                
-                                j += count * 2;
-
-                                // After Send returns, Value holds only the bytes of the last block
-                                // written.
-                                command.Value = numbr;
+                                // With fewer than six registers, the whole Value is sent unchanged in
+                                // one frame. The step then equals the full count, which ends the loop.
+                                count = command.CountOfRegisters;
                             }
-                            // если осталось больше или ровно 6, то читаем сколько позволено командой
                             else
                             {
-                                count = 6;
-                                byte[] number = byteList.GetRange(j, 12).ToArray();
+                                // если начиная с текущего(currentRegister) стартового адреса регистров(RegisterStartAddress) и до их общего количества осталось меньше 6 регистров
+                                if (((command.RegisterStartAddress + command.CountOfRegisters) - currentstartAddr) < 6)
+                                {
+                                    // Example: start 0x20, 8 registers, 16 bytes. The first pass sends
+                                    // 6 registers from bytes 0 to 11 and sets j to 12. The second
+                                    // pass, at 0x26, has 2 registers left and sends bytes 12 to 15.
+                                    // The next address, 0x28, ends the loop.
+                                    count = Convert.ToByte((command.RegisterStartAddress + command.CountOfRegisters) - currentstartAddr);
+                                    // GetRange throws if Value holds fewer than two bytes for each
+                                    // register requested.
+                                    byte[] numbr = byteList.GetRange(j, count * 2).ToArray();
+                                
+                                    j += count * 2;
 
-                                j += 12;
+                                    // Value holds this block's bytes until the loop ends, when the
+                                    // full value is put back.
+                                    command.Value = numbr;
+                                }
+                                // если осталось больше или ровно 6, то читаем сколько позволено командой
+                                else
+                                {
+                                    count = 6;
+                                    byte[] number = byteList.GetRange(j, 12).ToArray();
 
-                                command.Value = number;
+                                    j += 12;
+
+                                    command.Value = number;
+                                }
                             }
+
+                            // старший байт стартового адреса регистров
+                            byte addressHighByte = (byte)((currentstartAddr >> 8) & 0xFF);
+
+                            // младший байт стартового адреса регистров
+                            byte addressLowByte = (byte)(currentstartAddr & 0xFF);
+
+                            // The count byte matches the slice just placed in Value, so the frame's
+                            // register count and its data length agree.
+                            ModbusFrame readPacket = this.frameTransmitter.WriteRead(this.buildFrame(command, new byte[] { addressHighByte, addressLowByte }, new byte[] { 0x00, count }));
+
+                            int currentPacketOfRegisters = Convert.ToInt32(readPacket.ByteCount);
+
+                            command.LoadResponseFromBytes(readPacket.Data.Take(currentPacketOfRegisters).ToArray());
                         }
-
-                        // старший байт стартового адреса регистров
-                        byte addressHighByte = (byte)((currentstartAddr >> 8) & 0xFF);
-
-                        // младший байт стартового адреса регистров
-                        byte addressLowByte = (byte)(currentstartAddr & 0xFF);
-
-                        // The count byte matches the slice just placed in Value, so the frame's
-                        // register count and its data length agree.
-                        ModbusFrame readPacket = this.frameTransmitter.WriteRead(this.buildFrame(command, new byte[] { addressHighByte, addressLowByte }, new byte[] { 0x00, count }));
-
-                        int currentPacketOfRegisters = Convert.ToInt32(readPacket.ByteCount);
-
-                        command.LoadResponseFromBytes(readPacket.Data.Take(currentPacketOfRegisters).ToArray());
+                    }
+                    finally
+                    {
+                        command.Value = originalValue;
                     }
                 }
                 else if (command.SendingMode == CommandSendingMode.ReadInputRegisterM370)
