@@ -1,6 +1,6 @@
 /*
  * Stand-in for the RTU master of the modified NModbus library, with only the members
- * FrameTransmitterModbus (007) calls: function 3 (read holding registers), 6 (write one register)
+ * FrameTransmitterModbus (007) calls: functions 3 and 4 (read holding or input registers), 6 (write one register)
  * and 16 (write registers) over a SerialPort the caller has opened (the master never closes it).
  * The reply's CRC, slave address and function are checked; an exception reply sets
  * Transport.ExceptionCode and throws SlaveException; any transport fault becomes a
@@ -152,16 +152,15 @@ namespace Modbus.Device
         /// </summary>
         public ushort[] ReadHoldingRegisters(byte slaveAddress, ushort startAddress, ushort numberOfPoints)
         {
-            byte[] reply = this.Transport.Exchange(slaveAddress, new byte[] { 3, (byte)(startAddress >> 8), (byte)startAddress, (byte)(numberOfPoints >> 8), (byte)numberOfPoints });
+            return this.readRegisters(3, slaveAddress, startAddress, numberOfPoints);
+        }
 
-            ushort[] result = new ushort[reply[2] / 2];
-
-            for (int i = 0; i < result.Length; i++)
-            {
-                result[i] = (ushort)((reply[3 + (2 * i)] << 8) | reply[4 + (2 * i)]);
-            }
-
-            return result;
+        /// <summary>
+        /// Function 4: reads <paramref name="numberOfPoints"/> input registers from <paramref name="startAddress"/>.
+        /// </summary>
+        public ushort[] ReadInputRegisters(byte slaveAddress, ushort startAddress, ushort numberOfPoints)
+        {
+            return this.readRegisters(4, slaveAddress, startAddress, numberOfPoints);
         }
 
         /// <summary>
@@ -188,6 +187,20 @@ namespace Modbus.Device
             Array.Copy(data, 0, pdu, 6, data.Length);
 
             return this.Transport.Exchange(slaveAddress, pdu);
+        }
+
+        private ushort[] readRegisters(byte function, byte slaveAddress, ushort startAddress, ushort numberOfPoints)
+        {
+            byte[] reply = this.Transport.Exchange(slaveAddress, new byte[] { function, (byte)(startAddress >> 8), (byte)startAddress, (byte)(numberOfPoints >> 8), (byte)numberOfPoints });
+
+            ushort[] result = new ushort[reply[2] / 2];
+
+            for (int i = 0; i < result.Length; i++)
+            {
+                result[i] = (ushort)((reply[3 + (2 * i)] << 8) | reply[4 + (2 * i)]);
+            }
+
+            return result;
         }
     }
 }

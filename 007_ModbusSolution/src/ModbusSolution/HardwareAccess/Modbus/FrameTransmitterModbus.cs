@@ -2,7 +2,7 @@
  * Carries one Modbus request over the serial port and returns a reply frame. WriteRead checks the
  * function code, holds this resource's lock, opens the port on first use and passes the frame to
  * writeRead. writeRead decodes the big-endian start address and count and picks timeouts. It then
- * issues a holding-register read, a single-value write or a multi-byte write through an RTU master
+ * issues a holding- or input-register read, a single-value write or a multi-byte write through an RTU master
  * built on the port. Read data comes back as big-endian bytes; writes return only the header.
  * Device exception codes and transport faults become HardwareException, and a Data entry keyed
  * true marks those worth retrying.
@@ -185,7 +185,9 @@ namespace ModbusSolution.HardwareAccess.Modbus
                         result.CountOfRegisters = frameToSend.CountOfRegisters;
 
                         // отсылаем запрос и получаем ответ
-                        ushort[] readRes = master.ReadHoldingRegisters(frameToSend.SlaveAddress, startAddress, count);
+                        ushort[] readRes = frameToSend.CommandNumber == ModbusUtils.ModbusReadInputRegisters
+                            ? master.ReadInputRegisters(frameToSend.SlaveAddress, startAddress, count)
+                            : master.ReadHoldingRegisters(frameToSend.SlaveAddress, startAddress, count);
 
                         byte[] readResByte;
 
