@@ -100,9 +100,9 @@ namespace ModbusSolution.Model.VariableModel
 			TextReader reader = null;
 			try
 			{				
-				// Reset before parsing, so entries from an earlier load never mix with this file's
+				// Built in a fresh list, so entries from an earlier load never mix with this file's
 				// entries.
-				FactoryVariables = new List<Variable>();
+				var factoryVariables = new List<Variable>();
 				var serializer = new XmlSerializer(typeof(List<VariableCollection>));
 				reader = new StreamReader(filePath);
 				// DTDs are rejected and no resolver is set, so the file cannot pull in external
@@ -134,8 +134,9 @@ namespace ModbusSolution.Model.VariableModel
 					}
 					// Reached for both accepted collections, so FactoryVariables is their
 					// concatenation in file order.
-					FactoryVariables.AddRange(collection.Variables);
+					factoryVariables.AddRange(collection.Variables);
 				}
+				FactoryVariables = factoryVariables;
 			}
 			catch (System.SystemException)
 			{
@@ -166,16 +167,17 @@ namespace ModbusSolution.Model.VariableModel
 				var serializer = new XmlSerializer(typeof(List<Enumeration>));
 				reader = new StreamReader(filePath);
 				var xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
-				FactoryEnumerations = (List<Enumeration>)serializer.Deserialize(xmlReader);
-				foreach (var enumeration in FactoryEnumerations)
+				var enumerations = (List<Enumeration>)serializer.Deserialize(xmlReader);
+				foreach (var enumeration in enumerations)
 				{
 					// The same self-inclusive count as for variables; duplicates are checked
 					// across the whole file, since there are no collections here.
-					if (FactoryEnumerations.FindAll(x => enumeration.Name == x.Name).Count > 1)
+					if (enumerations.FindAll(x => enumeration.Name == x.Name).Count > 1)
 					{
 						throw new ModelException(Localization.strDuplicatedEnumerationsNames);
 					}
 				}
+				FactoryEnumerations = enumerations;
 				reader.Close();
 			}
 			catch (System.SystemException)

@@ -173,10 +173,10 @@ namespace ModbusSolution.Model.VariableModel
             TextReader reader = null;
             try
             {
-                // Reset before any reading, so entries from an earlier call never mix with this
-                // file's entries. If the load fails, the field can hold whatever was appended up
-                // to the failure.
-                FactoryVariables = new List<Variable>();
+                // Built in a fresh list, so entries from an earlier call never mix with this
+                // file's entries. FactoryVariables is replaced only once the whole file has
+                // loaded, so a failed load leaves its previous contents.
+                var factoryVariables = new List<Variable>();
                 // The file's root holds a list of sections. Each section exposes a Name and its
                 // own Variables list; both are read below.
                 var xmlReader = new XmlSerializer(typeof(List<VariableCollection>));
@@ -185,12 +185,11 @@ namespace ModbusSolution.Model.VariableModel
                 // encoding it decodes correctly, or name comparisons will fail.
                 reader = new StreamReader(filePath);
                 // The whole file is parsed before any rule is checked, so malformed XML fails here
-                // with nothing appended to FactoryVariables yet.
+                // with nothing appended yet.
                 var xmlDoc = (List<VariableCollection>)xmlReader.Deserialize(reader);
 
                 // Sections are handled in file order, and FactoryVariables receives their entries
-                // in that order. A failure in a later section leaves the earlier sections' entries
-                // in the list.
+                // in that order.
                 foreach (var variableCollection in xmlDoc)
                 {
                     // Exact, case-sensitive string comparison. A section with a null Name fails
@@ -229,7 +228,7 @@ namespace ModbusSolution.Model.VariableModel
                     {
                         // Only "FactoryVariables" and "SpecificationVariables" are accepted
                         // section names; anything else, including a different letter case, aborts
-                        // the whole load. Sections already appended stay in the list.
+                        // the whole load.
                         throw new ModelException(Localization.strWrongVariableCollectionName);
                     }
                     // Reached for both accepted kinds. Entries from "SpecificationVariables"
@@ -237,8 +236,9 @@ namespace ModbusSolution.Model.VariableModel
                     // left as the deserializer set it. A null Variables list in such a section
                     // makes AddRange throw ArgumentNullException, which the catch reports as
                     // invalid content.
-                    FactoryVariables.AddRange(variableCollection.Variables);
+                    factoryVariables.AddRange(variableCollection.Variables);
                 }
+                FactoryVariables = factoryVariables;
                 return;
             }
             catch (SystemException)
@@ -267,7 +267,7 @@ namespace ModbusSolution.Model.VariableModel
         /// <summary>
         /// Reads a factory value-list file and rejects it if any two lists share a name. Unlike the
         /// variable loader, there are no sections, no allowed-name rule and no flag to set: the
-        /// deserialized list is stored directly in FactoryEnumerations. Path checks and error
+        /// deserialized list is stored in FactoryEnumerations once it passes. Path checks and error
         /// messages follow the same pattern as LoadFactoryVariables.
         /// </summary>
         public static void LoadFactoryEnumerations(string filePath)
@@ -296,19 +296,19 @@ namespace ModbusSolution.Model.VariableModel
                 // Encoding is taken from a byte-order mark, with UTF-8 as the default, so Cyrillic
                 // list names have to be stored in a form it decodes correctly.
                 reader = new StreamReader(filePath);
-                // The field is written before the repeated-name scan. If the scan finds a repeat,
-                // FactoryEnumerations still holds the rejected list after the exception.
-                FactoryEnumerations = (List<Enumeration>)xmlReader.Deserialize(reader);
+                // The field is written after the repeated-name scan. If the scan finds a repeat,
+                // FactoryEnumerations keeps its previous list.
+                var enumerations = (List<Enumeration>)xmlReader.Deserialize(reader);
                 // Runs over the whole file's list, not per section. An empty list passes with
                 // nothing to check. A null item makes enumer.Name throw NullReferenceException,
                 // which the catch reports as invalid content.
-                foreach (var enumer in FactoryEnumerations)
+                foreach (var enumer in enumerations)
                 {
                     // FindAll counts the current list too, so a count above one means a second
                     // list with the same name exists. Trace: names [Units, Units]; the first pass
                     // counts 2 and aborts. The comparison is exact and case-sensitive, so "Units"
                     // and "units" both pass.
-                    if (FactoryEnumerations.FindAll(x => enumer.Name == x.Name).Count > 1)
+                    if (enumerations.FindAll(x => enumer.Name == x.Name).Count > 1)
                     {
                         // Thrown inside the try. If ModelException derives from SystemException,
                         // the catch swaps this message for the invalid-content one; otherwise the
@@ -316,6 +316,7 @@ namespace ModbusSolution.Model.VariableModel
                         throw new ModelException(Localization.strDuplicatedEnumerationsNames);
                     }
                 }
+                FactoryEnumerations = enumerations;
                 reader.Close();
                 return;
             }

@@ -35,8 +35,8 @@ namespace ModbusSolution.Model.VariableModel
 		/// </summary>
 		public static List<Enumeration> Enumerations;
 		/// <summary>
-		/// Set by LoadFactoryEnumerations; it is assigned before the duplicate-name check, so a
-		/// rejected file still leaves its list here.
+		/// Set by LoadFactoryEnumerations; it is assigned after the duplicate-name check, so a
+		/// rejected file leaves the previous list here.
 		/// </summary>
 		public static List<Enumeration> FactoryEnumerations;
 
@@ -112,9 +112,9 @@ namespace ModbusSolution.Model.VariableModel
 
 			TextReader reader = null;
 			try {
-				// The list is replaced before parsing starts. If a later collection fails, the
-				// field keeps an empty or partly filled list rather than the previous contents.
-				FactoryVariables = new List<Variable>();
+				// Built in a fresh list that replaces FactoryVariables only once the whole file has
+				// loaded, so if a later collection fails, the field keeps its previous contents.
+				var factoryVariables = new List<Variable>();
 				XmlSerializer deserializer = new XmlSerializer(typeof(System.Collections.Generic.List<VariableCollection>));
 				reader = new StreamReader(filePath);
 
@@ -141,8 +141,9 @@ namespace ModbusSolution.Model.VariableModel
 					}
 					// Both accepted kinds of collection are appended in file order, so
 					// FactoryVariables may mix flagged and unflagged entries.
-					FactoryVariables.AddRange(collection.Variables);
+					factoryVariables.AddRange(collection.Variables);
 				}
+				FactoryVariables = factoryVariables;
 			}
 			catch (SystemException) {
 				// Parse and I/O failures that derive from SystemException are reported with the
@@ -177,14 +178,15 @@ namespace ModbusSolution.Model.VariableModel
 				reader = new StreamReader(filePath);
 
 				//to read a file, use a StreamReader (or any other TextReader)
-				FactoryEnumerations = (List<Enumeration>)deserializer.Deserialize(reader);
+				var enumerations = (List<Enumeration>)deserializer.Deserialize(reader);
 				// Each entry is counted against the whole list, which makes the check quadratic in
 				// the number of enumerations. The first name found twice stops the load.
-				foreach (Enumeration enumer in FactoryEnumerations) {
-					if (FactoryEnumerations.FindAll(x => enumer.Name == x.Name).Count > 1) {
+				foreach (Enumeration enumer in enumerations) {
+					if (enumerations.FindAll(x => enumer.Name == x.Name).Count > 1) {
 						throw new ModelException(Localization.strDuplicatedEnumerationsNames);
 					}
 				}
+				FactoryEnumerations = enumerations;
 				// The reader is closed here on success and again in finally on every path; a
 				// second Close on a StreamReader has no effect.
 				reader.Close();

@@ -104,10 +104,9 @@ namespace ModbusSolution.Model.VariableModel {
 			filePath = Path.GetFullPath(filePath);
 			TextReader reader = null;
 			try {
-				// The list is replaced before parsing starts, so a failure partway leaves
-				// FactoryVariables holding whatever groups were added before the error, not its
-				// previous contents.
-				FactoryVariables = new List<Variable>();
+				// Built in a fresh list that replaces FactoryVariables only once the whole file has
+				// loaded, so a failure partway leaves its previous contents.
+				var factoryVariables = new List<Variable>();
 				// The file holds a list of named VariableCollection groups rather than a flat list
 				// of variables.
 				var serializer = new XmlSerializer(typeof(List<VariableCollection>));
@@ -142,8 +141,9 @@ namespace ModbusSolution.Model.VariableModel {
 					// "SpecificationVariables" groups are appended with IsFactoryVariable left as
 					// deserialized, so both kinds of group end up in the one FactoryVariables
 					// list, in file order.
-					FactoryVariables.AddRange(collection.Variables);
+					factoryVariables.AddRange(collection.Variables);
 				}
+				FactoryVariables = factoryVariables;
 			}
 			catch (SystemException) {
 				// Malformed XML or an I/O error while reading is reported as strContentInvalid
@@ -175,17 +175,18 @@ namespace ModbusSolution.Model.VariableModel {
 			try {
 				var serializer = new XmlSerializer(typeof(List<Enumeration>));
 				reader = new StreamReader(filePath);
-				// Assigned directly from the file, so on a duplicate the field keeps the list with
-				// the repeated names.
-				FactoryEnumerations = (List<Enumeration>)serializer.Deserialize(reader);
-				foreach (var enumer in FactoryEnumerations) {
+				// Stored in FactoryEnumerations only after the check, so on a duplicate the field
+				// keeps its previous list.
+				var enumerations = (List<Enumeration>)serializer.Deserialize(reader);
+				foreach (var enumer in enumerations) {
 					// Unlike factory variables, the whole list is checked as one flat set: names
 					// X, Y, X give a count of 2 at the first X and the load fails.
-					int duplicates = FactoryEnumerations.FindAll(x => enumer.Name == x.Name).Count;
+					int duplicates = enumerations.FindAll(x => enumer.Name == x.Name).Count;
 					if (duplicates > 1) {
 						throw new ModelException(Localization.strDuplicatedEnumerationsNames);
 					}
 				}
+				FactoryEnumerations = enumerations;
 				// On the success path the finally block closes the reader again; on exception
 				// paths the finally block is the only close.
 				reader.Close();

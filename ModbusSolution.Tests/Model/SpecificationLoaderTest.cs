@@ -1,6 +1,6 @@
 /*
  * SpecificationLoader (008): the built-in specifications load; factory files that break a rule fail
- * with ModelException and the message of that rule.
+ * with ModelException and the message of that rule, and leave the last good load in place.
  */
 namespace ModbusSolution.Tests.Model
 {
@@ -41,11 +41,18 @@ namespace ModbusSolution.Tests.Model
             };
             const string Variable = "<Variable><Name>A</Name><RegisterAddress>40</RegisterAddress><CountOfRegisters>1</CountOfRegisters><Type>UShort</Type><Factor>1</Factor></Variable>";
             const string Enumeration = "<Enumeration><Name>A</Name><EnumItems /></Enumeration>";
+            File.WriteAllText(path, "<ArrayOfVariableCollection><VariableCollection><Name>FactoryVariables</Name><Variables>" + Variable + "</Variables></VariableCollection></ArrayOfVariableCollection>");
+            SpecificationLoader.LoadFactoryVariables(path);
+            File.WriteAllText(path, "<ArrayOfEnumeration>" + Enumeration + "</ArrayOfEnumeration>");
+            SpecificationLoaderM370.LoadFactoryEnumerations(path);
 
             Assert.AreEqual(string.Format(Texts.strContentInvalid, path), fails("<ArrayOfVariableCollection><VariableCollection>", () => SpecificationLoader.LoadFactoryVariables(path)));
             Assert.AreEqual(Texts.strDuplicatedVariablesNames, fails("<ArrayOfVariableCollection><VariableCollection><Name>FactoryVariables</Name><Variables>" + Variable + Variable + "</Variables></VariableCollection></ArrayOfVariableCollection>", () => SpecificationLoader.LoadFactoryVariables(path)));
             Assert.AreEqual(Texts.strWrongVariableCollectionName, fails("<ArrayOfVariableCollection><VariableCollection><Name>Other</Name><Variables>" + Variable + "</Variables></VariableCollection></ArrayOfVariableCollection>", () => SpecificationLoader.LoadFactoryVariables(path)));
             Assert.AreEqual(Texts.strDuplicatedEnumerationsNames, fails("<ArrayOfEnumeration>" + Enumeration + Enumeration + "</ArrayOfEnumeration>", () => SpecificationLoaderM370.LoadFactoryEnumerations(path)));
+            // a file that fails leaves what the last good one loaded
+            Assert.AreEqual(1, SpecificationLoader.FactoryVariables.Count);
+            Assert.AreEqual(1, SpecificationLoaderM370.FactoryEnumerations.Count);
             File.Delete(path);
             Assert.AreEqual(string.Format(Texts.strFileDoesNotExist, path), Assert.ThrowsExactly<ModelException>(() => SpecificationLoader.LoadFactoryEnumerations(path)).Message);
         }
