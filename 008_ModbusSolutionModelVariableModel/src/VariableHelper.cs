@@ -130,9 +130,9 @@ namespace ModbusSolution.Model.VariableModel
                 {
                     // Partial field after whole registers: a zero byte, then
                     // responseData[0..size−2]; the last slot is then replaced by
-                    // factoryGetPartiallyByteValue, which for counts of one or more reads
-                    // responseData[0]. E.g. count 1.5 copies responseData[0..2] into slots 1..3,
-                    // then overwrites slot 3.
+                    // factoryGetPartiallyByteValue, which for counts of one or more reads the
+                    // byte after the whole registers. E.g. count 1.5 copies responseData[0..2]
+                    // into slots 1..3, then overwrites slot 3 with the field from responseData[2].
                     int size = (int) (Math.Floor(variable.CountOfRegisters)*2 + 2);
                     returnVal = new byte[size];
                     returnVal[0] = 0;
@@ -761,9 +761,8 @@ namespace ModbusSolution.Model.VariableModel
                 // The fraction times 100 picks the field size: 50 a byte, 25 a nibble, 10 a bit.
                 // Convert.ToByte rounds, so a float product such as 10.0000001 still gives 10.
                 var module = Convert.ToByte(variable.CountOfRegisters*100);
-                // Index of the register's first byte; Convert.ToByte raises OverflowException once
-                // address*2 passes 255.
-                var baseIndex = Convert.ToByte(variable.RegisterAddressProperty*2);
+                // Index of the register's first byte.
+                var baseIndex = Convert.ToInt32(variable.RegisterAddressProperty*2);
                 if (module == 50)
                 {
                     switch (variable.ValueOffSet)
@@ -876,7 +875,7 @@ namespace ModbusSolution.Model.VariableModel
                 // them. Only the fraction picks the field, and ValueOffSet is not read; e.g. count
                 // 1.5 at address 2 gives selector 50 and baseIndex (2 + 1)*2 = 6.
                 var module = Convert.ToByte((variable.CountOfRegisters%1.0)*100);
-                var baseIndex = Convert.ToByte((variable.RegisterAddressProperty + Math.Floor(variable.CountOfRegisters))*2);
+                var baseIndex = Convert.ToInt32((variable.RegisterAddressProperty + Math.Floor(variable.CountOfRegisters))*2);
 
                 if (module == 50)
                 {
@@ -905,7 +904,7 @@ namespace ModbusSolution.Model.VariableModel
         private static byte factoryGetPartiallyByteValue(Variable variable, byte[] responseData)
         {
             // Same field extraction as getPartiallyByteValue, but over a payload that starts at
-            // the variable, so the register is always responseData[0..1] and no address is
+            // the variable, so a sub-register field is in responseData[0..1] and no address is
             // involved.
             byte returnValue = 0;
             if (variable.CountOfRegisters < 1)
@@ -1006,17 +1005,18 @@ namespace ModbusSolution.Model.VariableModel
             }
             else
             {
-                // With whole registers in front, the field is still read from responseData[0],
-                // however many whole registers precede it.
+                // With whole registers in front, the field is read from the first byte of the
+                // register right after them.
                 var module = Convert.ToByte((variable.CountOfRegisters%1.0)*100);
+                var baseIndex = (int) (Math.Floor(variable.CountOfRegisters)*2);
                 if (module == 50)
                 {
-                    returnValue = responseData[0];
+                    returnValue = responseData[baseIndex];
                 }
                 else
                     if (module == 25)
                     {
-                        returnValue = responseData[0];
+                        returnValue = responseData[baseIndex];
                         returnValue <<= 4;
                         returnValue >>= 4;
                     }
