@@ -1,6 +1,6 @@
 /*
- * Hardware access (007) as the model joins it: CommandSenderModbus over FrameTransmitterModbus on a
- * SerialPort opened on the stand-in transmitter's pseudo-terminal.
+ * Hardware access (ModbusSolution.HardwareAccess.Modbus) as the model joins it: CommandSenderModbus
+ * over FrameTransmitterModbus on a SerialPort opened on the stand-in transmitter's pseudo-terminal.
  */
 namespace ModbusSolution.Tests.HardwareAccess
 {

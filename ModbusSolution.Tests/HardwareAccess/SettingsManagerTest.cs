@@ -1,5 +1,6 @@
 /*
- * SettingsManager (001): loads a settings file, saves a change into it, fails on a missing file.
+ * SettingsManager (ModbusSolution.CrosscuttingConcerns): loads a settings file, saves a change into
+ * it, fails on a missing file.
  */
 namespace ModbusSolution.Tests.HardwareAccess
 {

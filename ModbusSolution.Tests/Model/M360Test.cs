@@ -1,7 +1,8 @@
 /*
- * The model 360 (008): its T1 and T10 specifications load and are checked, the search finds the
- * stand-in's 360 (stubs/Transmitter/Devices/M360.txt, address 3) with its submodel, T1 variables
- * read from it, and factory files load or fail with the message of the rule they break.
+ * The model 360 (ModbusSolution.Model.VariableModel): its T1 and T10 specifications load and are
+ * checked, the search finds the stand-in's 360 (stubs/Transmitter/Devices/M360.txt, address 3) with
+ * its submodel, T1 variables read from it, and factory files load or fail with the message of the
+ * rule they break.
  */
 namespace ModbusSolution.Tests.Model
 {
@@ -54,7 +55,7 @@ namespace ModbusSolution.Tests.Model
         [TestMethod]
         public void MissingRequiredNameFails()
         {
-            // A copy of 008 in which one required name of each built-in file is commented out.
+            // A copy of ModbusSolution.Model.VariableModel in which one required name of each built-in file is commented out.
             byte[] assembly = File.ReadAllBytes(typeof(ModelException).Assembly.Location);
             foreach (string name in new[] { "Grd1", "Адрес Modbus 2", "Конфигурация токового выхода", "Включение или выключение параметра" })
             {

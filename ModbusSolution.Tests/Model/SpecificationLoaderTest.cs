@@ -1,6 +1,7 @@
 /*
- * SpecificationLoader (008): the built-in specifications load; factory files that break a rule fail
- * with ModelException and the message of that rule, and leave the last good load in place.
+ * SpecificationLoader (ModbusSolution.Model.VariableModel): the built-in specifications load;
+ * factory files that break a rule fail with ModelException and the message of that rule, and leave
+ * the last good load in place.
  */
 namespace ModbusSolution.Tests.Model
 {

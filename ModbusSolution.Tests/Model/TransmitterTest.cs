@@ -1,7 +1,8 @@
 /*
- * TransmitterManager and Transmitter (008) over the stand-in transmitter: one model 300 at address 1
- * and one model 370 at address 2 (stubs/Transmitter/Devices), found by one search for the class.
- * Each test reads or writes registers no other test checks.
+ * TransmitterManager and Transmitter (ModbusSolution.Model.VariableModel) over the stand-in
+ * transmitter: one model 300 at address 1 and one model 370 at address 2
+ * (stubs/Transmitter/Devices), found by one search for the class. Each test reads or writes
+ * registers no other test checks.
  */
 namespace ModbusSolution.Tests.Model
 {

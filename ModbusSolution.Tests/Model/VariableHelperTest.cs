@@ -1,6 +1,6 @@
 /*
- * VariableHelper (008): a variable's bytes are cut from the register image, or from a factory
- * payload that starts at the variable.
+ * VariableHelper (ModbusSolution.Model.VariableModel): a variable's bytes are cut from the register
+ * image, or from a factory payload that starts at the variable.
  */
 namespace ModbusSolution.Tests.Model
 {

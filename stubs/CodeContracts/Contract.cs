@@ -2,8 +2,8 @@
  * Stand-in for the Code Contracts binary rewriter (ccrewrite), which cannot be had here. Compiled
  * into every project of the solution. Without the rewriter the framework's Contract.Requires<T>
  * ends the process even when its condition holds; this class checks the preconditions at run time
- * the way the rewriter's runtime does (see 004 __ContractsRuntime.cs). Postconditions are not
- * checked, as in the framework without the rewriter.
+ * the way the rewriter's runtime does (see Gets.CrosscuttingConcerns' __ContractsRuntime.cs).
+ * Postconditions are not checked, as in the framework without the rewriter.
  */
 namespace System.Diagnostics.Contracts
 {

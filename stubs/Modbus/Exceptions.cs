@@ -1,7 +1,8 @@
 /*
- * Stand-in for the exceptions of the modified NModbus library that FrameTransmitterModbus (007)
- * catches: SlaveException for a device's exception reply, ModbusNewException for every transport
- * fault, with the fault inside (a TimeoutException when nothing answered).
+ * Stand-in for the exceptions of the modified NModbus library that FrameTransmitterModbus
+ * (ModbusSolution.HardwareAccess.Modbus) catches: SlaveException for a device's exception reply,
+ * ModbusNewException for every transport fault, with the fault inside (a TimeoutException when
+ * nothing answered).
  */
 namespace Modbus
 {

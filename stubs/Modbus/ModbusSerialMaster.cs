@@ -1,10 +1,10 @@
 /*
  * Stand-in for the RTU master of the modified NModbus library, with only the members
- * FrameTransmitterModbus (007) calls: functions 3 and 4 (read holding or input registers), 6 (write one register)
- * and 16 (write registers) over a SerialPort the caller has opened (the master never closes it).
- * The reply's CRC, slave address and function are checked; an exception reply sets
- * Transport.ExceptionCode and throws SlaveException; any transport fault becomes a
- * ModbusNewException holding it.
+ * FrameTransmitterModbus (ModbusSolution.HardwareAccess.Modbus) calls: functions 3 and 4 (read
+ * holding or input registers), 6 (write one register) and 16 (write registers) over a SerialPort
+ * the caller has opened (the master never closes it). The reply's CRC, slave address and function
+ * are checked; an exception reply sets Transport.ExceptionCode and throws SlaveException; any
+ * transport fault becomes a ModbusNewException holding it.
  */
 namespace Modbus.Device
 {

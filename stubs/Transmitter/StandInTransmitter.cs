@@ -1,9 +1,9 @@
 /*
  * Stand-in transmitter: stands in for the flow transmitters (300, 305, 360, 370, 390) on their
  * serial line. A Modbus RTU slave on a pseudo-terminal that serves one or more device addresses,
- * each with one register space loaded from a register file ("<register> <value>" a line, decimal
- * or 0x hex, '#' starts a comment). It answers functions 3 and 4 from those registers and functions
- * 6 and 16 into them; a register the file does not list reads 0, one past the highest the file lists
+ * each with one register space loaded from a register file ("<register> <value>" a line, decimal or
+ * 0x hex, '#' starts a comment). It answers functions 3 and 4 from those registers and functions 6
+ * and 16 into them; a register the file does not list reads 0, one past the highest the file lists
  * gets exception 2, a wrong count exception 3 and another function exception 1. A request with a
  * bad CRC or for another address gets no answer, as on a real line.
  */

@@ -1,6 +1,7 @@
 /*
- * How CommandSenderModbus.Send splits a command into frames. The model (008) names the same modes
- * otherwise; those names are aliases of the modes Send handles.
+ * How CommandSenderModbus.Send splits a command into frames. The model
+ * (ModbusSolution.Model.VariableModel) names the same modes otherwise; those names are aliases of
+ * the modes Send handles.
  */
 namespace ModbusSolution.HardwareAccess.Modbus
 {

@@ -1,5 +1,6 @@
 /*
- * The same Modbus function numbers as ModbusUtils, under the names the model (008) uses.
+ * The same Modbus function numbers as ModbusUtils, under the names the model
+ * (ModbusSolution.Model.VariableModel) uses.
  */
 namespace ModbusSolution.HardwareAccess.Modbus
 {
