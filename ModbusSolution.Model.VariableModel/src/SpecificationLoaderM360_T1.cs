@@ -72,14 +72,14 @@ namespace ModbusSolution.Model.VariableModel
                 // item elements must match the default or attribute-given names of that list type.
                 // A mismatch makes Deserialize throw InvalidOperationException, which the catch
                 // turns into ModelException.
-                var xmlReader = new XmlSerializer(typeof(List<Variable>));
+                var serializer = new XmlSerializer(typeof(List<Variable>));
                 // Wraps the resource text in a reader so the same Deserialize call used for files
                 // can read in-memory XML. No file or path is involved here.
                 var reader = new StringReader(ModbusResource.SpecificationM360_T1);
                 // Deserialize returns object; the cast matches the type the serializer was built
                 // for. The field is written here, before validateSpecification runs, because the
                 // validator reads Variables directly.
-                Variables = (List<Variable>)xmlReader.Deserialize(reader);
+                Variables = (List<Variable>)serializer.Deserialize(reader);
                 reader.Close();
 
                 // validateSpecification reads the field just assigned. If the resource lacks even
@@ -116,12 +116,12 @@ namespace ModbusSolution.Model.VariableModel
             {
                 // The serializer is built for List<Enumeration>, so the resource's root and item
                 // element names must fit that type or Deserialize throws.
-                var xmlReader = new XmlSerializer(typeof(List<Enumeration>));
+                var serializer = new XmlSerializer(typeof(List<Enumeration>));
                 // Reads XML text held in the EnumerationsM360_T1 resource rather than a file.
                 var reader = new StringReader(ModbusResource.EnumerationsM360_T1);
                 // Assigned before the check because validateEnumerations reads the field and not a
                 // parameter.
-                Enumerations = (List<Enumeration>)xmlReader.Deserialize(reader);
+                Enumerations = (List<Enumeration>)serializer.Deserialize(reader);
                 reader.Close();
 
                 // A single missing value-list name is enough to fail the whole load.
@@ -179,18 +179,18 @@ namespace ModbusSolution.Model.VariableModel
                 var factoryVariables = new List<Variable>();
                 // The file's root holds a list of sections. Each section exposes a Name and its
                 // own Variables list; both are read below.
-                var xmlReader = new XmlSerializer(typeof(List<VariableCollection>));
+                var serializer = new XmlSerializer(typeof(List<VariableCollection>));
                 // StreamReader detects the encoding from a byte-order mark and otherwise reads
                 // UTF-8. The file's Cyrillic section and variable names have to be stored in an
                 // encoding it decodes correctly, or name comparisons will fail.
                 reader = new StreamReader(filePath);
                 // The whole file is parsed before any rule is checked, so malformed XML fails here
                 // with nothing appended yet.
-                var xmlDoc = (List<VariableCollection>)xmlReader.Deserialize(reader);
+                var collections = (List<VariableCollection>)serializer.Deserialize(reader);
 
                 // Sections are handled in file order, and FactoryVariables receives their entries
                 // in that order.
-                foreach (var variableCollection in xmlDoc)
+                foreach (var variableCollection in collections)
                 {
                     // Exact, case-sensitive string comparison. A section with a null Name fails
                     // this test and the next one too, so it aborts the load as a wrong section
@@ -292,13 +292,13 @@ namespace ModbusSolution.Model.VariableModel
             {
                 // The root must describe a list of Enumeration items, the same list shape the
                 // built-in value-list resource uses, or Deserialize throws.
-                var xmlReader = new XmlSerializer(typeof(List<Enumeration>));
+                var serializer = new XmlSerializer(typeof(List<Enumeration>));
                 // Encoding is taken from a byte-order mark, with UTF-8 as the default, so Cyrillic
                 // list names have to be stored in a form it decodes correctly.
                 reader = new StreamReader(filePath);
                 // The field is written after the repeated-name scan. If the scan finds a repeat,
                 // FactoryEnumerations keeps its previous list.
-                var enumerations = (List<Enumeration>)xmlReader.Deserialize(reader);
+                var enumerations = (List<Enumeration>)serializer.Deserialize(reader);
                 // Runs over the whole file's list, not per section. An empty list passes with
                 // nothing to check. A null item makes enumer.Name throw NullReferenceException,
                 // which the catch reports as invalid content.

@@ -119,12 +119,12 @@ namespace ModbusSolution.Model.VariableModel
 
             this.transmitterErrors = new List<string>();
 
-            // If TransmitterModel has no entry for the model, model_tmp stays unset and formats as
+            // If TransmitterModel has no entry for the model, modelName stays unset and formats as
             // an empty field. For example, speed 9600, address 1, an unknown model and serial 123
             // give "9600 - 1 -  - №123".
-            string model_tmp;
-            TransmitterModel.TryGetValue(model, out model_tmp);
-            this.identificationString = string.Format("{0} - {1} - {2} - №{3}", speed.ToString(), address, model_tmp, serialNumber);
+            string modelName;
+            TransmitterModel.TryGetValue(model, out modelName);
+            this.identificationString = string.Format("{0} - {1} - {2} - №{3}", speed.ToString(), address, modelName, serialNumber);
             // The default matches one of the four formats that prepareVariableToSend accepts, so
             // writes pass its contract without further setup.
             this.FloatFormat = "0,1,2,3";

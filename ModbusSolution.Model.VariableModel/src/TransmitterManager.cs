@@ -219,7 +219,7 @@ namespace ModbusSolution.Model.VariableModel
             var addressRange = getSearchAddressRange();
             // Reversing the list makes the configured speeds run from last to first.
             speeds.Reverse();
-            float namberOfAdresses = maxPercentageValue/(speeds.Count*addressRange.Count);
+            float progressPerAddress = maxPercentageValue/(speeds.Count*addressRange.Count);
             float percentageOfProgress = 0;
             foreach (ExchangeSpeed speed in speeds)
             {
@@ -301,7 +301,7 @@ namespace ModbusSolution.Model.VariableModel
                         }
                         found = true;
                     }
-                    percentageOfProgress += namberOfAdresses;
+                    percentageOfProgress += progressPerAddress;
                     onProgressChanged(percentageOfProgress, null);
                 }
             }

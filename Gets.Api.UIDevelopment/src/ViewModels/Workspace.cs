@@ -217,10 +217,10 @@ namespace Gets.Api.UIDevelopment.ViewModels
                 // FileStream, a FileStream content matches both and the most derived factory is
                 // chosen. A content that matches none yields a null factory and the exception below.
                 var matches = factories.Where(f => f.Key.IsInstanceOfType(content)).ToList();
-                var man = matches.Where(f => matches.All(o => o.Key.IsAssignableFrom(f.Key))).Select(f => f.Value).FirstOrDefault()
+                var factory = matches.Where(f => matches.All(o => o.Key.IsAssignableFrom(f.Key))).Select(f => f.Value).FirstOrDefault()
                     ?? matches.Select(f => f.Value).FirstOrDefault();
 
-                if (man == null)
+                if (factory == null)
                 {
                     throw new CrosscuttingConcernsException(Localization.strFactoryNotRegistered.AsFormat(content.GetType().Name));
                 }
@@ -228,7 +228,7 @@ namespace Gets.Api.UIDevelopment.ViewModels
            
                 // The new document is watched for closing and mapped to its content;
                 // document_Closed undoes both.
-                document = man(content);
+                document = factory(content);
                 document.Closed += document_Closed;
                 contentDocuments.Add(content, document);
             }

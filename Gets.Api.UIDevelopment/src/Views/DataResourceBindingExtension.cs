@@ -19,12 +19,12 @@ namespace Gets.Api.UIDevelopment.Views
     public class DataResourceBindingExtension : MarkupExtension
     {
         // ターゲットが持つプロパティの情報を保持するためのメンバ変数
-        object targerObject;
+        object targetObject;
         /// <summary>
         /// Holds either a DependencyProperty or a CLR PropertyInfo, depending on the target; both
         /// ProvideValue and the Changed handler test for each kind.
         /// </summary>
-        object targerProperty;
+        object targetProperty;
 
         /// <summary>
         /// データバインド用のイベントを発生させ、
@@ -71,16 +71,16 @@ namespace Gets.Api.UIDevelopment.Views
             IProvideValueTarget PropertyInfo = (IProvideValueTarget)serviceProvider.GetService(typeof(IProvideValueTarget));
 
             // プロパティを保存しておく
-            targerObject = PropertyInfo.TargetObject;
-            targerProperty = PropertyInfo.TargetProperty;
+            targetObject = PropertyInfo.TargetObject;
+            targetProperty = PropertyInfo.TargetProperty;
 
 
 
-            if (this.DataResource.BindingTarget == null && targerProperty != null)
+            if (this.DataResource.BindingTarget == null && targetProperty != null)
             {
 
                 // プロパティの型に応じて初回実行のタイミングで返す値を変更
-                PropertyInfo info = targerProperty as PropertyInfo;
+                PropertyInfo info = targetProperty as PropertyInfo;
                 if (info != null)
                 {
                     try
@@ -95,10 +95,10 @@ namespace Gets.Api.UIDevelopment.Views
                         throw new GetsException(ex.Message, ex);
                     }
                 }
-                DependencyProperty d = targerProperty as DependencyProperty;
+                DependencyProperty d = targetProperty as DependencyProperty;
                 if (d != null)
                 {
-                    DependencyObject o = (DependencyObject)targerObject;
+                    DependencyObject o = (DependencyObject)targetObject;
                     // For a dependency property the target's current value is returned, so a null
                     // resource leaves the target as it was.
                     result = o.GetValue(d);
@@ -138,22 +138,22 @@ namespace Gets.Api.UIDevelopment.Views
             DataResource instance = (DataResource)sender;
             // Dependency properties are tried first, then CLR properties, and the value is
             // converted to the recorded property's type before it is assigned.
-            DependencyProperty d = targerProperty as DependencyProperty;
+            DependencyProperty d = targetProperty as DependencyProperty;
             if (d != null)
             {
-                DependencyObject o = (DependencyObject)targerObject;
+                DependencyObject o = (DependencyObject)targetObject;
                 var t = Convert(instance.BindingTarget, d.PropertyType);
                 o.SetValue(d, t);
             }
             else
             {
-                PropertyInfo info = targerProperty as PropertyInfo;
+                PropertyInfo info = targetProperty as PropertyInfo;
                 if (info != null)
                 {
                     var t = Convert(instance.BindingTarget, info.PropertyType);
                     // The empty index array is passed because the target property is set as a
                     // non-indexed property.
-                    info.SetValue(targerObject, t, new object[0]);
+                    info.SetValue(targetObject, t, new object[0]);
                 }
             }
 
