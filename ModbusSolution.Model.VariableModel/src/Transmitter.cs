@@ -436,7 +436,7 @@ namespace ModbusSolution.Model.VariableModel
         {
             // Function 3 from register 0 for 0x4a registers, that is 74 registers or 148 bytes,
             // all in one request.
-            IModbusCommand command = new ModbusCommand(3, CommandSendingMode.AllRegisters, 0x0000, 0x4a, this.Address);
+            IModbusCommand command = new ModbusCommand(ModbusFunctionCodes.ReadHoldingRegisters, CommandSendingMode.AllRegisters, 0x0000, 0x4a, this.Address);
             this.frameTransmitterModbus.TotalDelay = this.Delay;
             try
             {

@@ -420,7 +420,7 @@ namespace ModbusSolution.Model.VariableModel
         {
             bool success = false;
             IModbusCommand command
-                = new ModbusCommand(3, CommandSendingMode.ByTypeName, 16, 16, address);
+                = new ModbusCommand(ModbusFunctionCodes.ReadHoldingRegisters, CommandSendingMode.ByTypeName, 16, 16, address);
             try
             {
                 commandSenderModbus.Send(command);
@@ -478,7 +478,7 @@ namespace ModbusSolution.Model.VariableModel
         {
             Variable variable = getVariable("Идентификатор");
                 IModbusCommand command
-                    = new ModbusCommand(3, CommandSendingMode.ByNumber, 0, 1, address);
+                    = new ModbusCommand(ModbusFunctionCodes.ReadHoldingRegisters, CommandSendingMode.ByNumber, 0, 1, address);
                 try
                 {
                     commandSenderModbus.Send(command);
@@ -488,7 +488,7 @@ namespace ModbusSolution.Model.VariableModel
                     // Reassigning command here makes the later ResponseData check read whichever
                     // request succeeded.
                     command =
-                        new ModbusCommand(3, CommandSendingMode.ByAddress, 1100, 2, address);
+                        new ModbusCommand(ModbusFunctionCodes.ReadHoldingRegisters, CommandSendingMode.ByAddress, 1100, 2, address);
                     try
                     {
                         commandSenderModbus.Send(command);
@@ -534,7 +534,7 @@ namespace ModbusSolution.Model.VariableModel
                 try
                 {
                     command
-                        = new ModbusCommand(3, CommandSendingMode.ByAddress, 1482, 2, address);
+                        = new ModbusCommand(ModbusFunctionCodes.ReadHoldingRegisters, CommandSendingMode.ByAddress, 1482, 2, address);
                     commandSenderModbus.Send(command);
                 }
                 catch

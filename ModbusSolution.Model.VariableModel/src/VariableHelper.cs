@@ -1424,9 +1424,9 @@ namespace ModbusSolution.Model.VariableModel
             }
             else
             {
-                minValue = Convert.ToDouble(double.Parse(varName.MinValue, numberFormat));
-                maxValue = Convert.ToDouble(double.Parse(varName.MaxValue, numberFormat));
-                factor = Convert.ToDouble(double.Parse(varName.Factor, numberFormat));
+                minValue = double.Parse(varName.MinValue, numberFormat);
+                maxValue = double.Parse(varName.MaxValue, numberFormat);
+                factor = double.Parse(varName.Factor, numberFormat);
             }
 
             double currValue;
