@@ -237,8 +237,7 @@ namespace Gets.CrosscuttingConcerns
          {
             throw new CrosscuttingConcernsException(Localization.strAssociatedValueCannotBeConvertedToArrayOfType.AsFormat(LocationInfo, asSettingValue.Name, resultType), ex);
          }
-         T[] result = resultValue;
-         return result;
+         return resultValue;
       }
 
       void ISettingsValue.Write<T>(T value)

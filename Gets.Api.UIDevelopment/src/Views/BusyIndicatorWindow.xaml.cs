@@ -66,8 +66,7 @@ namespace Gets.Api.UIDevelopment.Views
             get
             {
                 Contract.Ensures(Contract.Result<double>() >= 0 && Contract.Result<double>() <= 100);
-                var result = percent;
-                return result;
+                return percent;
             }
             set
             {

@@ -148,8 +148,7 @@ namespace Gets.Api.UIDevelopment.Views
                     Xceed.Wpf.Toolkit.MessageBox.Show(Application.Current.MainWindow, text, caption, userOptionsToMessageBoxButton(options),
                         MessageBoxImage.Question));
             });
-            UserAnswer answer = result;
-            return answer;
+            return result;
         }
         
         public UserAnswer NotifyQuestion(String text, UserOptions options)
