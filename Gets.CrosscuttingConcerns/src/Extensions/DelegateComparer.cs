@@ -1,8 +1,8 @@
 /*
  * Adapts two delegates into an IEqualityComparer<T> so LINQ operators such as Distinct can compare
  * elements by caller-supplied rules instead of the type's own Equals. The equality delegate is
- * required and decides matches. The hash delegate is optional; when it is absent the element's own
- * GetHashCode is used, so hash-based callers only compare elements that already share that hash.
+ * required and decides matches. The hash delegate is optional; when it is absent every element gets
+ * the same hash, so hash-based callers ask the equality delegate about every pair.
  */
 using System;
 using System.Collections.Generic;
@@ -63,12 +63,11 @@ namespace Gets.CrosscuttingConcerns.Extensions
     public int GetHashCode(T element)
     {
       // Example: with an equals that compares strings case-insensitively and no hash delegate,
-      // "Bob" and "bob" generally get different default hashes, so a hash set never asks Equals
-      // about them and both are kept.
+      // "Bob" and "bob" share the hash 0, so a hash set asks Equals about them and keeps one.
       if (hashCode != null)
         return hashCode(element);
       else
-        return element.GetHashCode();
+        return 0;
     }
 
     #endregion

@@ -60,9 +60,8 @@ namespace Gets.CrosscuttingConcerns.Extensions
     {
       Contract.Requires<ArgumentNullException>(source != null);
 
-      // With no hash delegate the comparer falls back to each element's own GetHashCode, so equals
-      // only merges elements whose default hashes already match. In the parity example above, the
-      // ints 1 and 3 hash to 1 and 3, so both stay.
+      // With no hash delegate the comparer gives every element the same hash, so equals alone
+      // decides. The parity example above yields {1, 2} here too.
       IEnumerable<TSource> result = source.Distinct(new DelegateComparer<TSource>(equals, null));
 
       return result;

@@ -1784,8 +1784,9 @@ namespace Gets.UnitTests.BusinessLogic.TestExecutive.InternalApi
             int value = BitConverter.ToInt32(BitConverter.GetBytes(float.NaN), 0);
             // value & ~mask clears the one bit set in mask and keeps every other bit. In the IEEE
             // 754 single format that bit is the top fraction bit, which separates quiet NaNs from
-            // signaling NaNs. ToSingle reinterprets the bytes without any numeric conversion.
-            float actual = BitConverter.ToSingle(BitConverter.GetBytes(value & ~mask), 0);
+            // signaling NaNs; float.NaN has no other fraction bit, so | 1 sets the lowest one to keep
+            // a NaN. ToSingle reinterprets the bytes without any numeric conversion.
+            float actual = BitConverter.ToSingle(BitConverter.GetBytes((value & ~mask) | 1), 0);
             string message = string.Empty;
             AssertionSeverity severity = AssertionSeverity.Failure;
             // The altered bit pattern is passed unchanged to IsSignalingNaN, which must accept it.
